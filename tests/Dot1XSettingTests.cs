@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using Dot1xUsbSettingTool;
 using Xunit;
 
 namespace Dot1xUsbSettingTool.Tests
