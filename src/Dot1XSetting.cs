@@ -86,15 +86,15 @@ namespace Dot1xUsbSettingTool
                     };
                     // Passwords go into SecureString one char at a time; the plain text still
                     // remains in the parameters array.
-                    foreach (char c in parameters[1].ToCharArray())
+                    foreach (char c in parameters[1])
                     {
                         setting.AdminPassword.AppendChar(c);
                     }
-                    foreach (char c in parameters[7].ToCharArray())
+                    foreach (char c in parameters[7])
                     {
                         setting.Password.AppendChar(c);
                     }
-                    foreach (char c in parameters[10].ToCharArray())
+                    foreach (char c in parameters[10])
                     {
                         setting.ClientCertificatePassword.AppendChar(c);
                     }
